@@ -22,6 +22,7 @@ public class GameTests {
 		foreach (var f in typeof(GameLogics).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			f.SetValue(null, null);
 		typeof(PlayerPrefs).GetField("prefs", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		Time.time = 0;
 		Player.Start();
 	}
 
@@ -110,11 +111,11 @@ public class GameTests {
 		Assert.Equal(p.x > 0, first.transform.rotation.y >= 0.8f);
 		Assert.InRange(p.y, -4.5f, 4.5f);
 		Assert.Equal(10, p.z);
-		Play("wait 56");
+		Play("wait 58");
 		Assert.Equal(2, Fishes().Length);
 		Play("wait 20", "right");
 		Assert.Equal(0, first.transform.position.z);
-		Play("wait 1200");
+		Play("wait 10", "right", "wait 1200");
 		Assert.False(first);
 		Assert.InRange(Fishes().Length, 20, 22);
 		Assert.All(Fishes(), f => Assert.Equal(10, f.transform.position.z));
@@ -133,6 +134,7 @@ public class GameTests {
 		Assert.True(GameOver.IsGameOver);
 		Assert.Equal("FlashyDead", Shown());
 		Assert.Contains("sound: Bite", output.ToString());
+		Assert.All(Fishes(), f => Assert.Equal(10, f.transform.position.z));
 	}
 
 	[Fact]
