@@ -52,7 +52,7 @@ public static class Player {
 		if (Application.loadedLevel == 0 || logic.scoreText.text == null) return;
 		var fill = !logic.fill.enabled ? "hidden" : logic.fill.color == Color.green ? "green" : logic.fill.color == Color.red ? "red" : "black";
 		Console.WriteLine($"score {logic.scoreText.text} | {logic.highScoreText.text} | hunger {logic.slider.value:F2} {fill} | lights {lamp.firstLight.intensity} {lamp.secondLight.intensity}");
-		Console.WriteLine($"Flashy {flashy.position} {over.animator.runtimeAnimatorController?.name} {over.sr.sprite.name} | shark {shark.position}" + (over.RestartRenderer.enabled ? " | restart" : ""));
+		Console.WriteLine($"Flashy {flashy.position} {over.animator.runtimeAnimatorController.name} {over.sr.sprite.name} | shark {shark.position}" + (over.RestartRenderer.enabled ? " | restart" : ""));
 		Console.WriteLine("fishes" + string.Concat(Engine.objects.Where(o => o.tag == "SmallerFish").Select(o => " " + o.transform.position)));
 	}
 
