@@ -91,9 +91,8 @@ public class GameLogics : MonoBehaviour {
 
 	}
 
-	private void SetHighscore(int myHighscore) {
+	private void SetHighscore(int highscore) {
 		string key       = "highscore";
-		int    highscore = myHighscore;
 
 		if (PlayerPrefs.HasKey (key)) {
 			if (PlayerPrefs.GetInt (key) <= highscore)
