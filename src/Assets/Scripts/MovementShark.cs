@@ -9,11 +9,9 @@ public class MovementShark : MonoBehaviour {
 	void Start () {
 		side = Random.Range (1, 3);
 		if (side == 1) {
-			Vector3 pos = new Vector3 (-25, 0, 0);
-			transform.position = pos;
+			transform.position = new Vector3 (-25, 0, 0);
 		} else {
-			Vector3 pos = new Vector3 (25, 0, 0);
-			transform.position = pos;
+			transform.position = new Vector3 (25, 0, 0);
 		}
 	}
 	
@@ -26,14 +24,14 @@ public class MovementShark : MonoBehaviour {
 			transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 
 		var target = flashy.position;
-		var _direction = (gameObject.transform.position - flashy.position);
+		var _direction = (transform.position - flashy.position);
 
 		if (_direction != Vector3.zero && TurnLightOnOff.IsLightOn == true && GameOver.IsGameOver == false) { 
 			float angle = Mathf.Atan2 (-_direction.y, -_direction.x) * Mathf.Rad2Deg;
-			if (transform.position.x > flashy.transform.position.x) {
+			if (transform.position.x > flashy.position.x) {
 				Quaternion targetRotation = Quaternion.Euler (new Vector3 (180f, 0f, -angle));
 				transform.rotation = Quaternion.Slerp (transform.localRotation, targetRotation, Time.deltaTime * 200f);
-			} else if (transform.position.x < flashy.transform.position.x) {
+			} else if (transform.position.x < flashy.position.x) {
 				transform.rotation = Quaternion.Slerp (transform.localRotation, Quaternion.AngleAxis (angle, Vector3.forward), Time.deltaTime * 200f);
 			}
 
